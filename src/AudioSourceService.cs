@@ -3,6 +3,17 @@
 /// stored in scenes and prefabs.
 /// </summary>
 [System.Serializable]
+public enum ChapterSelectionMenuButtons
+{
+	BackBtn,
+	Chapter01,
+	Chapter02,
+	Chapter03,
+	Chapter04,
+	Chapter05
+}
+
+[System.Serializable]
 public enum CharacterSounds
 {
 	Footsteps,
@@ -27,8 +38,8 @@ public enum GameOverMenuEvents
 [System.Serializable]
 public enum LocalMenu
 {
-	GamePauseMenu,
-	GameEndMenu,
+	Pause,
+	GameOver,
 	Null
 }
 
@@ -37,13 +48,13 @@ public enum MenuIDs
 {
 	StartUpMenu,
 	ChapterSelectionMenu,
-	LevelsMenuChapter01,
-	LevelsMenuChapter02,
-	LevelsMenuChapter03,
-	LevelsMenuChapter04,
-	LevelsMenuChapter05,
+	LevelSelectionMenu01,
+	LevelSelectionMenu02,
+	LevelSelectionMenu03,
+	LevelSelectionMenu04,
+	LevelSelectionMenu05,
 	SettingsMenu,
-	Shop,
+	ShopMenu,
 	PauseMenu,
 	GameOverMenu,
 	/// <summary>
@@ -59,6 +70,12 @@ public enum MenuSounds
 }
 
 [System.Serializable]
+public enum PauseMenuButtons
+{
+	Menu
+}
+
+[System.Serializable]
 public enum PauseMenuEvents
 {
 	Resume,
@@ -69,4 +86,10 @@ public enum PauseMenuEvents
 public enum PowerupSounds
 {
 	CurrencyCollection
+}
+
+[System.Serializable]
+public enum ShopMenuButtons
+{
+	Back
 }

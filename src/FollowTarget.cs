@@ -71,6 +71,14 @@ private float wantedHeight;
 
 	}
 	
+	/// <summary>
+	/// Puts the camera at once over the target, at its x and its y plus offset.y; z is kept.
+	/// </summary>
+	public void SetBackCameraPositionNearToPlayer()
+	{
+		this.transform.position = new Vector3(target.position.x, target.position.y + offset.y, this.transform.position.z);
+	}
+
 	public void UpdateY_AxisPosition()
 	{
 		float newHeight = Mathf.Lerp(this.transform.position.y, wantedHeight, Time.deltaTime);

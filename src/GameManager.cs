@@ -358,6 +358,18 @@ public partial class GameManager : MonoBehaviour {
 		}
 		yield break;
 	}
+	public virtual void LoadNewLevel(int iLevel)
+	{
+		// LevelBasedObstaclesHandler shows this level's obstacles from the key. Levels 15 and up
+		// start from the marks of the first 15 again, as EnableObstacles does.
+		PlayerPrefs.SetInt("PlayerOnCurrentLevel", iLevel);
+		if (iLevel >= 15)
+			iLevel -= 15;
+		UpdateNewMarkName("Mark" + iLevel.ToString("00"));
+		UpdateRespwanPosition(GameObject.Find(sNewMarkName).transform.position);
+		StartCoroutine_Auto(ReloadCurrentLevel());
+		launchGame();
+	}
 	public virtual void launchGame()
 	{
 		bLevelCompleted = false;

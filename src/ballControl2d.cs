@@ -126,6 +126,15 @@ public class ballControl2d : MonoBehaviour
         m_Rigidbody.mass = maxMass;
     }
 
+    // Called on respawn: the body was made kinematic when the player was hidden, so it is freed
+    // again with no motion left over.
+    public void OnResetForces_Level()
+    {
+        m_Rigidbody.velocity = new Vector2(0,0);
+        m_Rigidbody.angularVelocity = 0;
+        m_Rigidbody.isKinematic = false;
+    }
+
     public void ResetPauseStats()
     {
         pausedVelocity = new Vector3(0,0,0);
