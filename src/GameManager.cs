@@ -578,6 +578,8 @@ public partial class GameManager : MonoBehaviour {
 		yield return new WaitForFixedUpdate();
 		yield return new WaitForFixedUpdate();
 		tPlayer.gameObject.SetActive(true);
+		// The ball is back in play, so enemies and TNT may kill it again.
+		killPlayer = false;
 		// ResetPauseStats waits a further half second after the player reappears.
 		yield return new WaitForSeconds(0.5f);
 
