@@ -3,6 +3,13 @@
 /// stored in scenes and prefabs.
 /// </summary>
 [System.Serializable]
+public enum CharacterSounds
+{
+	Footsteps,
+	JumpLand
+}
+
+[System.Serializable]
 public enum ChapterSelectionMenuButtons
 {
 	BackBtn,
@@ -11,13 +18,6 @@ public enum ChapterSelectionMenuButtons
 	Chapter03,
 	Chapter04,
 	Chapter05
-}
-
-[System.Serializable]
-public enum CharacterSounds
-{
-	Footsteps,
-	JumpLand
 }
 
 [System.Serializable]

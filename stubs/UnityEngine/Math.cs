@@ -71,6 +71,6 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Escape }
-	public enum ForceMode { Force, VelocityChange }
+	public enum ForceMode { VelocityChange }
 	public enum RuntimePlatform { Android }
 }
