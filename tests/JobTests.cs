@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -58,7 +57,7 @@ public class JobTests
 		Run("tap PlayBtn", "tap Chapter01", "tap Chapter_01/Levels/Level04", "wait 1");
 		Assert.Equal("VillageZone", Loop.scene);
 		Assert.Equal(62, Ball.x);
-		Assert.Equal(new[] { "Obstacle03", "Obstacle04" }, Find("LevelObstacles").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
+		Assert.Equal(new[] { "Obstacle03", "Obstacle04" }, ObstaclesShown);
 		Run("back", "tap PlayBtn", "tap Chapter02", "tap Chapter_02/Levels/Level01", "wait 1");
 		Assert.Equal("IndustrialZone", Loop.scene);
 		Assert.Equal(2, Ball.x);
@@ -196,9 +195,9 @@ public class JobTests
 	public void ObstaclesAreShownPerLevel()
 	{
 		Level(17, "IndustrialZone");
-		Assert.Equal(new[] { "Obstacle02", "Obstacle03" }, Find("LevelObstacles").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
+		Assert.Equal(new[] { "Obstacle02", "Obstacle03" }, ObstaclesShown);
 		Level(14);
-		Assert.Equal(new[] { "Obstacle14" }, Find("LevelObstacles").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
+		Assert.Equal(new[] { "Obstacle14" }, ObstaclesShown);
 	}
 
 	[Fact]

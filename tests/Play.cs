@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -46,5 +47,6 @@ static class Play
 	public static Vector3 Ball => Find("Roller").transform.position;
 	public static float Y(string name) => Find(name).transform.position.y;
 	public static int Lives => GameManager.RemainingLives();
+	public static string[] ObstaclesShown => Find("LevelObstacles").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray();
 	public static bool Paused => Get<GameManager>("GameManager").isGamePaused();
 }
