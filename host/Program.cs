@@ -51,7 +51,10 @@ public static partial class Host
 				Frames(seconds);
 				return;
 			case "show":
-				Show();
+				if (arg == "")
+					Show();
+				else
+					Show(arg);
 				return;
 			case "tap":
 				if (!Tap(arg))
@@ -159,6 +162,26 @@ public static partial class Host
 				Panels(panel);
 	}
 
+	static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+
+	/// <summary>Each object NAME names, inactive ones too, but not the prefabs: where it is, whether it is seen, its tint and its animation flags.</summary>
+	static void Show(string name)
+	{
+		var found = Loop.objects.Where(g => ("/" + Path(g.transform)).EndsWith("/" + name) && !Path(g.transform).StartsWith("Prefabs/")).ToArray();
+		if (found.Length == 0)
+			Console.WriteLine("not found: " + name);
+		foreach (var g in found) {
+			var sprite = g.GetComponent<SpriteRenderer>();
+			var line = $"{g.name} at {g.transform.position}, {(g.activeInHierarchy && sprite?.enabled != false ? "shown" : "hidden")}";
+			if (sprite != null && Math.Min(sprite.color.r, Math.Min(sprite.color.g, Math.Min(sprite.color.b, sprite.color.a))) < 1)
+				line += $", tint ({sprite.color.r}, {sprite.color.g}, {sprite.color.b}, {sprite.color.a})";
+			var flags = g.GetComponent<Animator>()?.bools.Where(b => b.Value).Select(b => b.Key);
+			if (flags?.Any() == true)
+				line += ", " + string.Join(" ", flags);
+			Console.WriteLine(line);
+		}
+	}
+
 	/// <summary>What a player would see.</summary>
 	static void Show()
 	{
@@ -168,7 +191,7 @@ public static partial class Host
 		foreach (var text in Loop.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Text>()).Where(t => t != null))
 			Console.WriteLine($"text {text.name}: {text.text}");
 		var lives = Loop.objects.Where(g => g.name.StartsWith("Life") && g.transform.parent?.name == "HUD_Lives").ToArray();
-		if (lives.Length > 0)
+		if (lives.Length > 0 && GameObject.Find("_GUI") != null)
 			Console.WriteLine($"lives {lives.Count(g => g.activeSelf)}");
 		var roller = Loop.objects.FirstOrDefault(g => g.name == "Roller");
 		if (roller != null)

@@ -20,7 +20,7 @@ namespace UnityEngine
 
 	public class Animator : Component
 	{
-		Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		internal Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void SetBool(string name, bool value) => bools[name] = value;
 		public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
 		internal override void Copied() => bools = new Dictionary<string, bool>(bools);

@@ -184,6 +184,7 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			Loop.Broadcast("OnApplicationQuit");
+			PlayerPrefs.Save();
 			Loop.quit = true;
 		}
 	}
