@@ -148,7 +148,7 @@ public partial class GameManager : MonoBehaviour {
 		tPlayer = GameObject.Find("Roller").transform;
 		// gPrefabs order matters. 0 is the enemy, 1 is the pickup and 2 is the TNT box, and each
 		// parent group is looked up only when that prefab exists.
-		if (iLenPrefabs > 1)
+		if (iLenPrefabs > 0)
 			tPrefabHandlesEnemyParent = GameObject.Find("EnemyGroup").transform;
 		if (iLenPrefabs > 2)
 			tPrefabHandlesParentTNT = GameObject.Find("TNT_Group").transform;

@@ -7,7 +7,8 @@ public class LevelBasedObstaclesHandler : MonoBehaviour {
 	private Transform tLevelObstaclesParent;
 	private Transform[] tLevelObstaclesChild;
 	private Transform tPlayer;
-	private int iprevLoadLevel;
+	// -1, so the first saved level read, 0 included, counts as a change.
+	private int iprevLoadLevel = -1;
 	private int iLoadLevel;
 	
 	/// <summary>
@@ -58,6 +59,10 @@ public class LevelBasedObstaclesHandler : MonoBehaviour {
 		// For 2 or more, every child up to index-2 is hidden, e.g. index 4 hides 0 to 2.
 		if(index > 0 && index -2 >= 0)
 			DisableObstacles(index-2);
+
+		// Every child past the next one is hidden too, so a lower level keeps none of a higher one's.
+		for( int iter=index+2; iter < 15; ++iter)
+			tLevelObstaclesChild[iter].gameObject.SetActive(false);
 
 		// Shows this level's child and the next one, unless the next index reaches 15.
 		tLevelObstaclesChild[index++].gameObject.SetActive(true);

@@ -10,6 +10,7 @@ public class SelfDestroyTNT : MonoBehaviour
     public float power = 10.0f;
 
     private GameManager hGameManager;
+    private bool bTriggered;
 
     public void Start()
     {
@@ -17,12 +18,14 @@ public class SelfDestroyTNT : MonoBehaviour
     }
 
     /// <summary>
-    /// Unity runs this as a coroutine, so every touch by the Player starts its own countdown.
+    /// Unity runs this as a coroutine; a touch by the Player starts the countdown unless one is
+    /// already running, until ResetTNT_Param readies the crate again.
     /// </summary>
     public IEnumerator OnCollisionEnter2D(Collision2D collision)
     {
-        if (collision.gameObject.tag == "Player")
+        if (collision.gameObject.tag == "Player" && !bTriggered)
         {
+            bTriggered = true;
             yield return new WaitForSeconds(1);
             // Color is a struct, so each change is read, edited and assigned back. Green then blue
             // are zeroed as a warning tint.
@@ -67,12 +70,13 @@ public class SelfDestroyTNT : MonoBehaviour
     public void ResetTNT_Param()
     {
         Color tint = GetComponent<SpriteRenderer>().color;
-        tint.g = 255;
+        tint.g = 1;
         GetComponent<SpriteRenderer>().color = tint;
         tint = GetComponent<SpriteRenderer>().color;
-        tint.b = 255;
+        tint.b = 1;
         GetComponent<SpriteRenderer>().color = tint;
         gameObject.layer = 9;
         GetComponent<SpriteRenderer>().enabled = true;
+        bTriggered = false;
     }
 }

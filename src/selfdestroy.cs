@@ -10,6 +10,7 @@ public class selfdestroy : MonoBehaviour
     public float power = 10.0f;
 
 	private GameManager hGameManager;
+	private bool bTriggered;
 
     public void Start()
     {
@@ -18,12 +19,13 @@ public class selfdestroy : MonoBehaviour
     }
 
     /// <summary>
-    /// One-shot version: the crate explodes once and is then destroyed.
+    /// One-shot version: the crate explodes once and is then destroyed; later touches start nothing.
     /// </summary>
     public IEnumerator OnCollisionEnter2D(Collision2D collision)
     {
-        if (collision.gameObject.tag == "Player")
+        if (collision.gameObject.tag == "Player" && !bTriggered)
         {
+            bTriggered = true;
             // timeToDestroy sets both the fuse and the delay before the player is hidden.
             yield return new WaitForSeconds(timeToDestroy);
             var _clone = GameObject.Instantiate (TNTKillEffect, transform.position, Quaternion.identity);

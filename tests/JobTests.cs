@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using static Play;
 
@@ -174,19 +175,31 @@ public class JobTests
 		Assert.Equal(1, Find("EnemyGroup").transform.childCount);
 		Run("touch KilSwitch");
 		Assert.Equal(3, Lives);
+		// A level whose one prefab is the enemy places its enemies, and again on play again.
+		Capture(() => {
+			Host.Start(null);
+			SceneManager.LoadScene("VillageZone");
+			Loop.Step();
+		});
+		var manager = Get<GameManager>("GameManager");
+		manager.gPrefabs = new[] { manager.gPrefabs[0] };
+		Run("wait 1", "pause", "tap PlayAgainBtn", "wait 0.5");
+		Assert.Equal(2, Find("EnemyGroup").transform.childCount);
 	}
 
 	[Fact]
 	public void TntBoxes()
 	{
 		Level(2);
-		Run("touch TNTPrefab", "wait 1.2");
+		// A second touch within the countdown starts no second one, for either box.
+		Run("touch TNTPrefab", "wait 0.5", "touch TNTPrefab", "wait 1.2");
 		var tnt = Find("TNTPrefab");
 		Assert.Equal(10, tnt.layer);
+		Assert.Equal(1, Effects);
 		Run("wait 2");
 		Assert.Equal(9, tnt.layer);
 		Assert.Equal(4, Lives);
-		Run("touch Crate", "wait 3.5");
+		Run("touch Crate", "wait 0.5", "touch Crate", "wait 3");
 		Assert.Equal(3, Lives);
 		Assert.Null(Find("Crate"));
 	}
@@ -194,6 +207,10 @@ public class JobTests
 	[Fact]
 	public void ObstaclesAreShownPerLevel()
 	{
+		Level(0);
+		Assert.Equal(new[] { "Obstacle00", "Obstacle01" }, ObstaclesShown);
+		Run("leave Mark03/Finish", "leave Mark01/Finish");
+		Assert.Equal(new[] { "Obstacle01", "Obstacle02" }, ObstaclesShown);
 		Level(17, "IndustrialZone");
 		Assert.Equal(new[] { "Obstacle02", "Obstacle03" }, ObstaclesShown);
 		Level(14);

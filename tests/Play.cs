@@ -48,5 +48,6 @@ static class Play
 	public static float Y(string name) => Find(name).transform.position.y;
 	public static int Lives => GameManager.RemainingLives();
 	public static string[] ObstaclesShown => Find("LevelObstacles").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray();
+	public static int Effects => Loop.objects.Count(g => g.name == "KillEffect" && g.transform.parent == null);
 	public static bool Paused => Get<GameManager>("GameManager").isGamePaused();
 }

@@ -12,7 +12,7 @@ namespace UnityEngine
 		string objectName;
 		internal bool destroyed;
 		public virtual string name { get => objectName; set => objectName = value; }
-		public static implicit operator bool(Object o) => o != null && !o.destroyed;
+		public static implicit operator bool(Object o) => o != null && !o.destroyed && !(o is Component c && c.gameObject.destroyed);
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
