@@ -32,12 +32,14 @@ private Vector3 moveDirection;
 		// value.
 		moveDirection = (horizontalAxisInput * Vector3.right).normalized; 
 
+        // Both pushes are scaled by this frame's share of a physics step, so they do not depend
+        // on the frame rate.
         if (m_UseTorque) {
             // The torque axis is turned 90 degrees from the movement, so the ball rolls in that
             // direction.
-            m_Rigidbody.AddTorque(new Vector3(moveDirection.z, 0, -moveDirection.x) * m_MovePower);
+            m_Rigidbody.AddTorque(new Vector3(moveDirection.z, 0, -moveDirection.x) * m_MovePower * Time.deltaTime / Time.fixedDeltaTime);
         } else {
-            m_Rigidbody.AddForce(moveDirection * m_MovePower);
+            m_Rigidbody.AddForce(moveDirection * m_MovePower * Time.deltaTime / Time.fixedDeltaTime);
         }
 
 		// Input is cleared every frame, so buttons must call LeftInputKey or RightInputKey again

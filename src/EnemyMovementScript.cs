@@ -56,9 +56,10 @@ public class EnemyMovementScript : MonoBehaviour
 		{
 			m_MovePower = 0;
 			
-			// This branch runs every frame while squeezed, so Die can be started more than once
-			// before the parent is destroyed.
+			// The script is then disabled, so Die is started once and not again every frame while
+			// squeezed.
 			StartCoroutine( Die() );
+			enabled = false;
 
 		}
 		else if(downbool == true && upbool != false)
@@ -66,6 +67,7 @@ public class EnemyMovementScript : MonoBehaviour
 			m_MovePower = 0;
 			
 			StartCoroutine( Die() );
+			enabled = false;
 		}
 		else if(rightbool == true)
 		{

@@ -7,6 +7,7 @@ public class HUD_CurrencyCollider : MonoBehaviour
 	private GameManager hGameManager;
 
     private ParticleSystem coinParticles;
+    private bool bCollected;
 
     //initialize the reference to the sound manager and particles
     public virtual void Start()
@@ -19,13 +20,14 @@ public class HUD_CurrencyCollider : MonoBehaviour
     //called when player collider collides with currency collider, since currency collider is trigger
     public virtual void OnTriggerEnter2D(Collider2D other)
     {
-        if(other.gameObject.tag == "Player")
+        if(other.gameObject.tag == "Player" && !bCollected)
         {
+            // Set at once, so another Player trigger entry while the coin waits to be destroyed
+            // adds nothing.
+            bCollected = true;
             coinParticles.Play();
             hSoundManagerScript.playSound(PowerupSounds.CurrencyCollection);
 
-			// While the object waits to be destroyed, another Player trigger entry would add
-			// another 50.
 			hGameManager.updateCurrencyUnits(50); 
             // The delay gives the particles and sound half a second to play before the coin's
             // parent object, and this collider with it, is removed.

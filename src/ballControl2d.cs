@@ -53,9 +53,10 @@ public class ballControl2d : MonoBehaviour
             return;
         moveDirection = horizontalAxisInput * Vector2.right;        
         // Any nonzero input gives full m_MovePower and zero input gives no force, so analogue
-        // input has no gradation.
+        // input has no gradation. The force is scaled by this frame's share of a physics step, so
+        // the push per second does not depend on the frame rate.
         moveDirection.Normalize();
-        m_Rigidbody.AddForce(moveDirection * m_MovePower);
+        m_Rigidbody.AddForce(moveDirection * m_MovePower * Time.deltaTime / Time.fixedDeltaTime);
         bool r;
         r = (bool) Physics2D.Raycast((Vector2)transform.position,-Vector2.up,PlayerRadius,GroundLayer);
         Debug.DrawRay(transform.position, -Vector2.up, Color.red);

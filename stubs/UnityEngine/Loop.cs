@@ -149,6 +149,7 @@ namespace UnityEngine
 	{
 		public static float time => Loop.frame * Loop.step;
 		public static float deltaTime => Loop.step;
+		public static float fixedDeltaTime => Loop.step;
 	}
 
 	public static class Screen
