@@ -26,8 +26,6 @@ private Vector3 moveDirection;
 	}
 	
 	void Update () {
-		bool flagValue = true;
-
 		// Normalising makes the input exactly -1, 0 or 1, so the push never grows with the input
 		// value.
 		moveDirection = (horizontalAxisInput * Vector3.right).normalized; 
@@ -47,7 +45,7 @@ private Vector3 moveDirection;
 		horizontalAxisInput = 0;
 
         //If I press Jump Key
-		if( jump == flagValue && !isFalling) 
+		if( jump && !isFalling) 
 		{
 			// A velocity change ignores mass; jumping is possible again only once OnCollisionStay
 			// clears isFalling.

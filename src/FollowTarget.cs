@@ -32,10 +32,7 @@ private float wantedHeight;
 
 	void  LateUpdate (){
 
-		bool flagValue = true;
-
-
-		if(hGameManager.isGamePaused() == flagValue)
+		if(hGameManager.isGamePaused())
 			return;
 
 		// Early out if we don't have a target to follow
@@ -43,8 +40,6 @@ private float wantedHeight;
 			return;	
 
 
-		Vector3 tgPos = target.position;
-		tgPos.y = 1f;
 		//  Update the camera y-axis position
 		wantedHeight = target.position.y + offset.y;
 

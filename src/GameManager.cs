@@ -172,7 +172,6 @@ public partial class GameManager : MonoBehaviour {
 			pauseMenuSoundBtnAnim.SetBool("bSound", true);
 		else
 			pauseMenuSoundBtnAnim.SetBool("bSound", false);
-		iCount = 0;
 
 /* Obstacles */ 
 
@@ -193,12 +192,9 @@ public partial class GameManager : MonoBehaviour {
 		else
 			PlayerPrefs.SetInt("CurrencyCollected", iCurrencyUnits);
 		bGameOver = false;
-		GameObject tTemp = null;
 
-		tTemp = GameObject.Find("LocalMenuGroup/PauseMenu/MenuBackground");
-		ResizeSpriteToScreen(tTemp);
-		tTemp = GameObject.Find("LocalMenuGroup/GameOverMenu/MenuBackground");
-		ResizeSpriteToScreen(tTemp);
+		ResizeSpriteToScreen(GameObject.Find("LocalMenuGroup/PauseMenu/MenuBackground"));
+		ResizeSpriteToScreen(GameObject.Find("LocalMenuGroup/GameOverMenu/MenuBackground"));
 
 		rtHUD_PauseCounter.gameObject.SetActive(false);
 		showHUDElements();
@@ -217,7 +213,6 @@ public partial class GameManager : MonoBehaviour {
 	}
 	public virtual void FixedUpdate()
 	{
-		var x = true;
 		if (iResumeGameState == 0) {
 		} else if (iResumeGameState == 1) {
 			rtHUD_PauseCounter.gameObject.SetActive(true);
@@ -240,7 +235,7 @@ public partial class GameManager : MonoBehaviour {
 		// While any menu is open the main on-screen buttons are hidden. They come back once
 		// CurrentLocalMenu returns to -1.
 		if (CurrentLocalMenu >= 0) {
-			if (gGUI_CanvasMainBtns.activeInHierarchy == x)
+			if (gGUI_CanvasMainBtns.activeInHierarchy)
 				gGUI_CanvasMainBtns.SetActive(false);
 		} else if (!(gGUI_CanvasMainBtns.activeInHierarchy))
 			gGUI_CanvasMainBtns.SetActive(true);
@@ -253,15 +248,12 @@ public partial class GameManager : MonoBehaviour {
 	}
 	public virtual void OnGUI()
 	{
-		var self = this;
-		self.listenerClicks();
+		listenerClicks();
 		if (Application.platform == RuntimePlatform.Android || Application.isEditor)
-			self.handlerAndroidBackButton();
+			handlerAndroidBackButton();
 	}
 	private void listenerClicks()
 	{
-		var self = this;
-		var iSelectedMenuBtn = 0;
 		// Tap state machine. 0 is idle, 1 means pressed and the raycast runs on the next call, and
 		// 2 waits for release. OnGUI can run several times per frame, and this makes each press
 		// hit a button at most once.
@@ -272,9 +264,9 @@ public partial class GameManager : MonoBehaviour {
 			// buttons.
 			if (Physics.Raycast(HUDCamera.ScreenPointToRay(Input.mousePosition), out hit)) {
 				if (CurrentLocalMenu == 1)
-					StartCoroutine_Auto(self.handlerGameOverMenu(hit.transform));
+					StartCoroutine_Auto(handlerGameOverMenu(hit.transform));
 				else if (CurrentLocalMenu == 0)
-					StartCoroutine_Auto(self.handlerPauseMenu(hit.transform));
+					StartCoroutine_Auto(handlerPauseMenu(hit.transform));
 				else
 					bBtnClicked = false;
 				// The handlers set this flag before their first yield, so it is already set here
@@ -377,11 +369,10 @@ public partial class GameManager : MonoBehaviour {
 	}
 	public virtual void PauseGame()
 	{
-		var self = this;
 		SetGamePausedFlag();
 		hSoundManager.stopAllSounds();
 		PlayerPrefs.Save();
-		StartCoroutine_Auto(self.ShowLocalMenu((int) LocalMenu.Pause));
+		StartCoroutine_Auto(ShowLocalMenu((int) LocalMenu.Pause));
 	}
 	public virtual void OnApplicationPause(bool pause)
 	{
@@ -475,7 +466,6 @@ public partial class GameManager : MonoBehaviour {
 	private IEnumerator ShowLocalMenu(int index)
 	{
 		yield return new WaitForFixedUpdate();
-		GameObject tTemp = null;
 		// Indices 0 and 1 are Pause and GameOver, matching the CurrentLocalMenu checks in
 		// listenerClicks. Both are closed before one is shown.
 		for (var i = 0; i < 2; i++)
@@ -566,8 +556,6 @@ public partial class GameManager : MonoBehaviour {
 	}
 	public virtual IEnumerator RespawnPlayer()
 	{
-		var tempPos = spawnPoint.position;
-
 		hCameraFollowScript.SetBackCameraPositionNearToPlayer();
 		jsBallControl.OnResetForces_Level();
 		tPlayer.position = spawnPoint.position;
@@ -639,11 +627,8 @@ public partial class GameManager : MonoBehaviour {
 	}
 	public virtual void DestroyEnemyInstances()
 	{
-		Transform child_transform;
-		foreach (Transform child in tPrefabHandlesEnemyParent.transform) {
-			child_transform = child;
-			Destroy(child_transform.gameObject);
-		}
+		foreach (Transform child in tPrefabHandlesEnemyParent.transform)
+			Destroy(child.gameObject);
 	}
 	//-----------------------------------------------------------------
 	// COLLECTIBLE ITEMS - GENERATION CODES
@@ -663,11 +648,8 @@ public partial class GameManager : MonoBehaviour {
 	}
 	public virtual void DestroyCollectionItems()
 	{
-		Transform child_transform;
-		foreach (Transform child in tPrefabHandlesParent) {
-			child_transform = child;
-			Destroy(child_transform.gameObject);
-		}
+		foreach (Transform child in tPrefabHandlesParent)
+			Destroy(child.gameObject);
 	}
 	//-----------------------------------------------------------------
 	// TNT_BOXES - GENERATION CODES
@@ -688,11 +670,8 @@ public partial class GameManager : MonoBehaviour {
 	}
 	public virtual void DestroyTNT_Instances()
 	{
-		Transform child_transform;
-		foreach (Transform child in tPrefabHandlesParentTNT) {
-			child_transform = child;
-			Destroy(child_transform.gameObject);
-		}
+		foreach (Transform child in tPrefabHandlesParentTNT)
+			Destroy(child.gameObject);
 	}
 	public virtual void Main()
 	{

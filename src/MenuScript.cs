@@ -216,17 +216,10 @@ public class MenuScript : MonoBehaviour {
 
 		gScreenBackGround = GameObject.Find("MenuGroup/ScreenBackGround");
 		ResizeSpriteToScreen(gScreenBackGround);
-		GameObject gSkyBackGround  = null;
-		gSkyBackGround = GameObject.Find("MenuGroup/PauseMenu/MenuBackground");
-		ResizeSpriteToScreen(gSkyBackGround);
-		gSkyBackGround = GameObject.Find("MenuGroup/GameOverMenu/MenuBackground");
-		ResizeSpriteToScreen(gSkyBackGround);
-		gSkyBackGround = GameObject.Find("MenuGroup/ShopMenu/MenuBackground");
-		ResizeSpriteToScreen(gSkyBackGround);
+		ResizeSpriteToScreen(GameObject.Find("MenuGroup/PauseMenu/MenuBackground"));
+		ResizeSpriteToScreen(GameObject.Find("MenuGroup/GameOverMenu/MenuBackground"));
+		ResizeSpriteToScreen(GameObject.Find("MenuGroup/ShopMenu/MenuBackground"));
 
-
-		float fheight = CameraObject.orthographicSize * 2;
-		float fwidth = fheight * Screen.width / Screen.height;
 		// Awake resets this key to 0 before Start runs. Start therefore reads 0 unless another
 		// script writes the key between the two calls.
 		int imenuIndex = 0;
@@ -272,7 +265,6 @@ public class MenuScript : MonoBehaviour {
 	/// </summary>
 	void listenerClicks()
 	{
-		int count = 0;	
 		if(Input.GetMouseButtonDown(0) && iTapState == 0)
 			iTapState = 1;
 		
@@ -835,7 +827,6 @@ public class MenuScript : MonoBehaviour {
 		// Waiting one fixed step lets the physics scene catch up before panels move. Raycasts then
 		// see the new layout.
 		yield return new WaitForFixedUpdate ();
-		GameObject tTemp = null;
 		
 		// Every panel is hidden by moving it to y = 1000, off screen. The bound of 11 must cover
 		// every MenuIDs value that has a case in CloseMenu.
