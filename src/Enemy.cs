@@ -42,7 +42,7 @@ public class Enemy : MonoBehaviour {
 	{	
 		Vector3 playerPos = GameObject.Find("Roller").transform.position;
 
-		GameObject _clone = Instantiate (PlayerKillEffect, playerPos , Quaternion.identity) as GameObject;
+		GameObject _clone = Instantiate (PlayerKillEffect, playerPos , Quaternion.identity);
 
 		Destroy(_clone, 1);
 

@@ -105,7 +105,7 @@ public class EnemyMovementScript : MonoBehaviour
 
 		enediRigidbody.isKinematic = true;
 
-		GameObject _clone = Instantiate (EnemyKillEffect, transform.position, Quaternion.identity) as GameObject;
+		GameObject _clone = Instantiate (EnemyKillEffect, transform.position, Quaternion.identity);
 
 		Destroy(_clone, 1);
 
@@ -120,7 +120,7 @@ public class EnemyMovementScript : MonoBehaviour
 
 		Vector3 playerPos =  GameObject.Find("Roller").transform.position;
 
-		GameObject _clone = Instantiate (PlayerKillEffect, playerPos , Quaternion.identity) as GameObject;
+		GameObject _clone = Instantiate (PlayerKillEffect, playerPos , Quaternion.identity);
 
 		Destroy(_clone, 1);
 

@@ -57,7 +57,7 @@ private float wantedHeight;
 		this.transform.position =new Vector3(target_x_pos,this.transform.position.y,this.transform.position.z);
 		
 
-		if (this.transform.position.x < (CameraX_axisThresold))
+		if (this.transform.position.x < CameraX_axisThresold)
 			this.transform.position = new Vector3(CameraX_axisThresold,this.transform.position.y,this.transform.position.z);
 	
 		// -17.8 is the lowest y the camera may reach.

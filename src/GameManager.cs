@@ -131,7 +131,7 @@ public partial class GameManager : MonoBehaviour {
 		hAdmobScript = GameObject.Find("AdMobPlugin").GetComponent(typeof(AdMobScript)) as AdMobScript;
 		// Height over width minus 1.77, so a 1080x1920 portrait screen gives about 0.0078 and a
 		// landscape one gives about -1.21. Screens near 16:9 portrait therefore sit close to zero.
-		aspectRatio = Screen.height * 1.0f / (Screen.width * 1.0f) - 1.77f;
+		aspectRatio = (float) Screen.height / Screen.width - 1.77f;
 		// Scales that aspect offset into a resolution factor. 1080x1920 portrait gives about 0.33,
 		// and 1920x1080 landscape gives about -51.9.
 		fResolutionFactor = 43.0f * aspectRatio;
@@ -158,10 +158,10 @@ public partial class GameManager : MonoBehaviour {
 
 		tMenuGroup = GameObject.Find("LocalMenuGroup").transform;
 		tMenuTransforms = new Transform[System.Enum.GetValues(typeof (LocalMenu)).Length];
-		tMenuTransforms[(int) LocalMenu.GameOver] = tMenuGroup.Find("GameOverMenu").GetComponent(typeof(Transform)) as Transform;
+		tMenuTransforms[(int) LocalMenu.GameOver] = tMenuGroup.Find("GameOverMenu");
 		tGameOverMenuButtons = new Transform[iGameOverMenuButtonsCount];
 		tGameOverMenuButtons[0] = tMenuTransforms[(int) LocalMenu.GameOver].Find("Buttons/BackBtn");
-		tMenuTransforms[(int) LocalMenu.Pause] = (tMenuGroup.Find("PauseMenu").GetComponent(typeof(Transform)) as Transform);
+		tMenuTransforms[(int) LocalMenu.Pause] = tMenuGroup.Find("PauseMenu");
 		tPauseMenuButtons = new Transform[iPauseMenuButtonsCount];
 		tPauseMenuButtons[0] = tMenuTransforms[(int) LocalMenu.Pause].Find("Buttons/MenuBtn");
 		tPauseMenuButtons[1] = tMenuTransforms[(int) LocalMenu.Pause].Find("Buttons/PlayAgainBtn");
@@ -616,7 +616,7 @@ public partial class GameManager : MonoBehaviour {
 			tPositions[iCount++] = child.position;
 		}
 		for (var i = 0; i < enemyTemplates.childCount; i++) {
-			templateTF = (Instantiate(gPrefabs[0], tPositions[i], new Quaternion()) as GameObject).transform;
+			templateTF = Instantiate(gPrefabs[0], tPositions[i], new Quaternion()).transform;
 			templateTF.parent = tPrefabHandlesEnemyParent;
 			if (i == idLowerEnemy) {
 				var script = templateTF.GetComponentInChildren(typeof(EnemyMovementScript)) as EnemyMovementScript;
@@ -642,7 +642,7 @@ public partial class GameManager : MonoBehaviour {
 		foreach (Transform child in placementPoints)
 			tPositions[iCount++] = child.position;
 		for (var i = 0; i < placementPoints.childCount; i++) {
-			tPrefabHandle[i] = (Instantiate(gPrefabs[1], tPositions[i], new Quaternion()) as GameObject).transform;
+			tPrefabHandle[i] = Instantiate(gPrefabs[1], tPositions[i], new Quaternion()).transform;
 			tPrefabHandle[i].parent = tPrefabHandlesParent;
 		}
 	}
@@ -664,7 +664,7 @@ public partial class GameManager : MonoBehaviour {
 		foreach (Transform child in placementPoints)
 			tPositions[iCount++] = child.position;
 		for (var i = 0; i < placementPoints.childCount; i++) {
-			templateTF = (Instantiate(gPrefabs[2], tPositions[i], new Quaternion()) as GameObject).transform;
+			templateTF = Instantiate(gPrefabs[2], tPositions[i], new Quaternion()).transform;
 			templateTF.parent = tPrefabHandlesParentTNT;
 		}
 	}

@@ -15,13 +15,13 @@ public class GearScript : MonoBehaviour {
 	/// </summary>
 	void Update () {
 
-			if(transform.position.y >= (0))
+			if(transform.position.y >= 0)
 			{
 				// The body is made kinematic while it is moved and its motor changed, then made
 				// dynamic again.
 				GetComponent<Rigidbody2D>().isKinematic = true;
 				
-				transform.position = new Vector3 (transform.position.x,(0),transform.position.z);
+				transform.position = new Vector3 (transform.position.x,0,transform.position.z);
 
 				JointMotor2D jointSpeed = hingeJoint2D.motor;
 				jointSpeed.motorSpeed =-100;
@@ -29,12 +29,12 @@ public class GearScript : MonoBehaviour {
 
 				GetComponent<Rigidbody2D>().isKinematic = false;
 			}
-			else if(transform.position.y <= (-10))
+			else if(transform.position.y <= -10)
 			{
 				
 				GetComponent<Rigidbody2D>().isKinematic = true;
 				
-				transform.position = new Vector3 (transform.position.x,(-10),transform.position.z);
+				transform.position = new Vector3 (transform.position.x,-10,transform.position.z);
 
 				JointMotor2D jointSpeed = hingeJoint2D.motor;
 				jointSpeed.motorSpeed =100;

@@ -28,7 +28,7 @@ public class LevelBasedObstaclesHandler : MonoBehaviour {
 		{
 			tLevelObstaclesChild[chlditer++] = tgChild;
 			
-			(tgChild).gameObject.SetActive(false);
+			tgChild.gameObject.SetActive(false);
 			
 		}
 		

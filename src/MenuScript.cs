@@ -102,7 +102,7 @@ public class MenuScript : MonoBehaviour {
 		// Height over width minus 1.77, so a 1080x1920 portrait screen gives about 0.0078 and a
 		// 1080x2340 screen gives about 0.3967. The result is the offset from a roughly 16:9
 		// portrait screen, not the raw ratio.
-		aspectRatio = (float)Screen.height/(float)Screen.width - 1.77f;
+		aspectRatio = (float)Screen.height/Screen.width - 1.77f;
 		// Scales the aspect offset into a resolution factor. For a 1080x2340 screen this is 43 *
 		// 0.3967, about 17.06. For a 1080x1920 screen it is about 0.33.
 		fResolutionFactor = 43 * aspectRatio;
@@ -110,7 +110,7 @@ public class MenuScript : MonoBehaviour {
 		tMenuGroup = GameObject.Find("MenuGroup").transform;
 		tMenuTransforms = new Transform[Enum.GetValues(typeof(MenuIDs)).Length];
 		
-		tMenuTransforms[(int)MenuIDs.StartUpMenu] = tMenuGroup.Find("StartUpMenu").GetComponent(typeof(Transform)) as Transform;	
+		tMenuTransforms[(int)MenuIDs.StartUpMenu] = tMenuGroup.Find("StartUpMenu");	
 
 		tStartUpMenuButtons = new Transform[iStartUpMenuButtonsCount];
 		tStartUpMenuButtons[0] = tMenuTransforms[(int)MenuIDs.StartUpMenu].Find("Buttons/PlayBtn");
@@ -125,7 +125,7 @@ public class MenuScript : MonoBehaviour {
 			startUpMenuSoundBtnAnim.SetBool ("bSound", false);
 
 		iCount = 0;
-		tMenuTransforms[(int)MenuIDs.LevelSelectionMenu01] = tMenuGroup.Find("LevelSelectionMenu/Chapter_01").GetComponent(typeof(Transform)) as Transform;
+		tMenuTransforms[(int)MenuIDs.LevelSelectionMenu01] = tMenuGroup.Find("LevelSelectionMenu/Chapter_01");
 
 		// A single 75-slot array holds every chapter's level buttons. Chapter 1 fills 0-14,
 		// chapter 2 fills 15-29, and so on to 60-74. The chapter handlers scan exactly these
@@ -142,28 +142,28 @@ public class MenuScript : MonoBehaviour {
 			tLevelButtons[iCount++] = tButton.transform;
 		}
 
-		tMenuTransforms[(int)MenuIDs.LevelSelectionMenu02] = tMenuGroup.Find("LevelSelectionMenu/Chapter_02").GetComponent(typeof(Transform)) as Transform;
+		tMenuTransforms[(int)MenuIDs.LevelSelectionMenu02] = tMenuGroup.Find("LevelSelectionMenu/Chapter_02");
 		Chapter02BackBtn = tMenuTransforms[(int)MenuIDs.LevelSelectionMenu02].Find("Buttons/BackBtn");
 		foreach (Transform tButton in tMenuTransforms[(int)MenuIDs.LevelSelectionMenu02].Find("Levels")) 
 		{
 			LevelsBtnLock[iCount] = tButton.transform.GetChild(0).transform;
 			tLevelButtons[iCount++] = tButton.transform;
 		}
-		tMenuTransforms[(int)MenuIDs.LevelSelectionMenu03] = tMenuGroup.Find("LevelSelectionMenu/Chapter_03").GetComponent(typeof(Transform)) as Transform;
+		tMenuTransforms[(int)MenuIDs.LevelSelectionMenu03] = tMenuGroup.Find("LevelSelectionMenu/Chapter_03");
 		Chapter03BackBtn = tMenuTransforms[(int)MenuIDs.LevelSelectionMenu03].Find("Buttons/BackBtn");
 		foreach (Transform tButton in tMenuTransforms[(int)MenuIDs.LevelSelectionMenu03].Find("Levels")) 
 		{
 			LevelsBtnLock[iCount] = tButton.transform.GetChild(0).transform;
 			tLevelButtons[iCount++] = tButton.transform;
 		}
-		tMenuTransforms[(int)MenuIDs.LevelSelectionMenu04] = tMenuGroup.Find("LevelSelectionMenu/Chapter_04").GetComponent(typeof(Transform)) as Transform;
+		tMenuTransforms[(int)MenuIDs.LevelSelectionMenu04] = tMenuGroup.Find("LevelSelectionMenu/Chapter_04");
 		Chapter04BackBtn = tMenuTransforms[(int)MenuIDs.LevelSelectionMenu04].Find("Buttons/BackBtn");
 		foreach (Transform tButton in tMenuTransforms[(int)MenuIDs.LevelSelectionMenu04].Find("Levels")) 
 		{
 			LevelsBtnLock[iCount] = tButton.transform.GetChild(0).transform;
 			tLevelButtons[iCount++] = tButton.transform;
 		}
-		tMenuTransforms[(int)MenuIDs.LevelSelectionMenu05] = tMenuGroup.Find("LevelSelectionMenu/Chapter_05").GetComponent(typeof(Transform)) as Transform;
+		tMenuTransforms[(int)MenuIDs.LevelSelectionMenu05] = tMenuGroup.Find("LevelSelectionMenu/Chapter_05");
 		Chapter05BackBtn = tMenuTransforms[(int)MenuIDs.LevelSelectionMenu05].Find("Buttons/BackBtn");
 		foreach (Transform tButton in tMenuTransforms[(int)MenuIDs.LevelSelectionMenu05].Find("Levels")) 
 		{
@@ -189,7 +189,7 @@ public class MenuScript : MonoBehaviour {
 		else	
 			LevelsBtnLock[0].gameObject.SetActive(false);
  
-		tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu] = tMenuGroup.Find("ChapterSelectionMenu").GetComponent(typeof(Transform)) as Transform;
+		tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu] = tMenuGroup.Find("ChapterSelectionMenu");
 		tChapterSelectionMenuBtn = new Transform[iChapterSelectionMenuBtnCnt];	
 		tChapterSelectionMenuBtn[0] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/BackBtn");
 		tChapterSelectionMenuBtn[1] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/Chapter01");
@@ -198,15 +198,15 @@ public class MenuScript : MonoBehaviour {
 		tChapterSelectionMenuBtn[4] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/Chapter04");
 		tChapterSelectionMenuBtn[5] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/Chapter05");
 
-		tMenuTransforms[(int)MenuIDs.ShopMenu] = tMenuGroup.Find("ShopMenu").GetComponent(typeof(Transform)) as Transform;
+		tMenuTransforms[(int)MenuIDs.ShopMenu] = tMenuGroup.Find("ShopMenu");
 		tShopMenuButtons = new Transform[iShopMenuButtonsCount];
 		tShopMenuButtons[0] = tMenuTransforms[(int)MenuIDs.ShopMenu].Find("Buttons/BackBtn");
 
-		tMenuTransforms[(int)MenuIDs.GameOverMenu] = tMenuGroup.Find("GameOverMenu").GetComponent(typeof(Transform)) as Transform;
+		tMenuTransforms[(int)MenuIDs.GameOverMenu] = tMenuGroup.Find("GameOverMenu");
 		tGameOverMenuButtons = new Transform[iGameOverMenuButtonsCount];
 		tGameOverMenuButtons[0] = tMenuTransforms[(int)MenuIDs.GameOverMenu].Find("Buttons/BackBtn");
 		
-		tMenuTransforms[(int)MenuIDs.PauseMenu] = tMenuGroup.Find("PauseMenu").GetComponent(typeof(Transform)) as Transform;
+		tMenuTransforms[(int)MenuIDs.PauseMenu] = tMenuGroup.Find("PauseMenu");
 		tPauseMenuButtons = new Transform[iPauseMenuButtonsCount];
 		tPauseMenuButtons[0] = tMenuTransforms[(int)MenuIDs.PauseMenu].Find("Buttons/MenuBtn");
 		tPauseMenuButtons[1] = tMenuTransforms[(int)MenuIDs.PauseMenu].Find("Buttons/PlayAgainBtn");

@@ -57,20 +57,17 @@ public class ballControl2d : MonoBehaviour
         // the push per second does not depend on the frame rate.
         moveDirection.Normalize();
         m_Rigidbody.AddForce(moveDirection * m_MovePower * Time.deltaTime / Time.fixedDeltaTime);
-        bool r;
-        r = (bool) Physics2D.Raycast((Vector2)transform.position,-Vector2.up,PlayerRadius,GroundLayer);
+        bool r = Physics2D.Raycast(transform.position,-Vector2.up,PlayerRadius,GroundLayer);
         Debug.DrawRay(transform.position, -Vector2.up, Color.red);
         Vector3 rayPoint = transform.position;
         // Side rays start 0.45 left and right of centre; a hit by any of the three rays counts as
         // grounded.
         rayPoint.x = rayPoint.x - 0.45f;
-        bool r1;
-        r1 = (bool)Physics2D.Raycast((Vector2)rayPoint, -Vector2.up, PlayerRadius, GroundLayer);
+        bool r1 = Physics2D.Raycast(rayPoint, -Vector2.up, PlayerRadius, GroundLayer);
         Debug.DrawRay(rayPoint, -Vector2.up, Color.red);
         rayPoint = transform.position;
         rayPoint.x = rayPoint.x + 0.45f;
-        bool r2;
-        r2 = (bool)Physics2D.Raycast((Vector2)rayPoint, -Vector2.up, PlayerRadius, GroundLayer);
+        bool r2 = Physics2D.Raycast(rayPoint, -Vector2.up, PlayerRadius, GroundLayer);
         Debug.DrawRay(rayPoint, -Vector2.up, Color.red);
         if (r1 == true || r2 == true || r == true) {
             grounded = true;
