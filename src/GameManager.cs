@@ -163,7 +163,7 @@ public partial class GameManager : MonoBehaviour {
 		tGameOverMenuButtons[0] = tMenuTransforms[(int) LocalMenu.GameOver].Find("Buttons/BackBtn");
 		tMenuTransforms[(int) LocalMenu.Pause] = tMenuGroup.Find("PauseMenu");
 		tPauseMenuButtons = new Transform[iPauseMenuButtonsCount];
-		tPauseMenuButtons[0] = tMenuTransforms[(int) LocalMenu.Pause].Find("Buttons/MenuBtn");
+		tPauseMenuButtons[(int) PauseMenuButtons.Menu] = tMenuTransforms[(int) LocalMenu.Pause].Find("Buttons/MenuBtn");
 		tPauseMenuButtons[1] = tMenuTransforms[(int) LocalMenu.Pause].Find("Buttons/PlayAgainBtn");
 		tPauseMenuButtons[2] = tMenuTransforms[(int) LocalMenu.Pause].Find("Buttons/SoundBtn");
 		tPauseMenuButtons[3] = tMenuTransforms[(int) LocalMenu.Pause].Find("Buttons/Resumebtn");
@@ -263,9 +263,9 @@ public partial class GameManager : MonoBehaviour {
 			// Rays go through the HUD camera, so only colliders visible to that camera can act as
 			// buttons.
 			if (Physics.Raycast(HUDCamera.ScreenPointToRay(Input.mousePosition), out hit)) {
-				if (CurrentLocalMenu == 1)
+				if (CurrentLocalMenu == (int) LocalMenu.GameOver)
 					StartCoroutine_Auto(handlerGameOverMenu(hit.transform));
-				else if (CurrentLocalMenu == 0)
+				else if (CurrentLocalMenu == (int) LocalMenu.Pause)
 					StartCoroutine_Auto(handlerPauseMenu(hit.transform));
 				else
 					bBtnClicked = false;
@@ -303,7 +303,7 @@ public partial class GameManager : MonoBehaviour {
 	}
 	private IEnumerator handlerPauseMenu(Transform buttonTransform)
 	{
-		if (tPauseMenuButtons[0] == buttonTransform) {
+		if (tPauseMenuButtons[(int) PauseMenuButtons.Menu] == buttonTransform) {
 			BtnAnim = buttonTransform.gameObject.GetComponent(typeof(Animator)) as Animator;
 			BtnAnim.SetBool("btnClick", true);
 			bBtnClicked = true;
@@ -395,7 +395,7 @@ public partial class GameManager : MonoBehaviour {
 		} else if (iAndroidBackTapState == 2) {
 			// From the game-over menu, back returns with menu 0 selected. From anywhere else it
 			// uses menu 1.
-			if (CurrentLocalMenu == 1)
+			if (CurrentLocalMenu == (int) LocalMenu.GameOver)
 				PlayerPrefs.SetInt("PlayerMenuToDisplay", 0);
 			else
 				PlayerPrefs.SetInt("PlayerMenuToDisplay", 1);
@@ -468,7 +468,7 @@ public partial class GameManager : MonoBehaviour {
 		yield return new WaitForFixedUpdate();
 		// Indices 0 and 1 are Pause and GameOver, matching the CurrentLocalMenu checks in
 		// listenerClicks. Both are closed before one is shown.
-		for (var i = 0; i < 2; i++)
+		for (var i = 0; i < (int) LocalMenu.Null; i++)
 			CloseLocalMenu(i);
 		switch (index) {
 			case (int) LocalMenu.Pause:
@@ -585,7 +585,7 @@ public partial class GameManager : MonoBehaviour {
 	public virtual void EndGame()
 	{
 		Debug.Log("GAME OVER");
-		StartCoroutine_Auto(ShowLocalMenu(1));
+		StartCoroutine_Auto(ShowLocalMenu((int) LocalMenu.GameOver));
 		var ads = GameObject.Find("AdMobPlugin").GetComponent(typeof(AdMobScript)) as AdMobScript;
 		ads.DisplayAd();
 	}

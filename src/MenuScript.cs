@@ -191,16 +191,16 @@ public class MenuScript : MonoBehaviour {
  
 		tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu] = tMenuGroup.Find("ChapterSelectionMenu");
 		tChapterSelectionMenuBtn = new Transform[iChapterSelectionMenuBtnCnt];	
-		tChapterSelectionMenuBtn[0] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/BackBtn");
-		tChapterSelectionMenuBtn[1] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/Chapter01");
-		tChapterSelectionMenuBtn[2] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/Chapter02");
-		tChapterSelectionMenuBtn[3] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/Chapter03");
-		tChapterSelectionMenuBtn[4] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/Chapter04");
-		tChapterSelectionMenuBtn[5] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/Chapter05");
+		tChapterSelectionMenuBtn[(int)ChapterSelectionMenuButtons.BackBtn] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/BackBtn");
+		tChapterSelectionMenuBtn[(int)ChapterSelectionMenuButtons.Chapter01] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/Chapter01");
+		tChapterSelectionMenuBtn[(int)ChapterSelectionMenuButtons.Chapter02] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/Chapter02");
+		tChapterSelectionMenuBtn[(int)ChapterSelectionMenuButtons.Chapter03] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/Chapter03");
+		tChapterSelectionMenuBtn[(int)ChapterSelectionMenuButtons.Chapter04] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/Chapter04");
+		tChapterSelectionMenuBtn[(int)ChapterSelectionMenuButtons.Chapter05] = tMenuTransforms[(int)MenuIDs.ChapterSelectionMenu].Find ("Buttons/Chapter05");
 
 		tMenuTransforms[(int)MenuIDs.ShopMenu] = tMenuGroup.Find("ShopMenu");
 		tShopMenuButtons = new Transform[iShopMenuButtonsCount];
-		tShopMenuButtons[0] = tMenuTransforms[(int)MenuIDs.ShopMenu].Find("Buttons/BackBtn");
+		tShopMenuButtons[(int)ShopMenuButtons.Back] = tMenuTransforms[(int)MenuIDs.ShopMenu].Find("Buttons/BackBtn");
 
 		tMenuTransforms[(int)MenuIDs.GameOverMenu] = tMenuGroup.Find("GameOverMenu");
 		tGameOverMenuButtons = new Transform[iGameOverMenuButtonsCount];
@@ -208,7 +208,7 @@ public class MenuScript : MonoBehaviour {
 		
 		tMenuTransforms[(int)MenuIDs.PauseMenu] = tMenuGroup.Find("PauseMenu");
 		tPauseMenuButtons = new Transform[iPauseMenuButtonsCount];
-		tPauseMenuButtons[0] = tMenuTransforms[(int)MenuIDs.PauseMenu].Find("Buttons/MenuBtn");
+		tPauseMenuButtons[(int)PauseMenuButtons.Menu] = tMenuTransforms[(int)MenuIDs.PauseMenu].Find("Buttons/MenuBtn");
 		tPauseMenuButtons[1] = tMenuTransforms[(int)MenuIDs.PauseMenu].Find("Buttons/PlayAgainBtn");
 		tPauseMenuButtons[2] = tMenuTransforms[(int)MenuIDs.PauseMenu].Find("Buttons/SoundBtn");
 		tPauseMenuButtons[3] = tMenuTransforms[(int)MenuIDs.PauseMenu].Find("Buttons/Resumebtn");
@@ -702,7 +702,7 @@ public class MenuScript : MonoBehaviour {
 
 	IEnumerator handlerPauseMenu(Transform buttonTransform)
 	{
-		if(tPauseMenuButtons[0] == buttonTransform)
+		if(tPauseMenuButtons[(int)PauseMenuButtons.Menu] == buttonTransform)
 		{
 			BtnAnim = buttonTransform.gameObject.GetComponent(typeof(Animator)) as Animator;
 			BtnAnim.SetBool ("btnClick", true);
@@ -828,9 +828,9 @@ public class MenuScript : MonoBehaviour {
 		// see the new layout.
 		yield return new WaitForFixedUpdate ();
 		
-		// Every panel is hidden by moving it to y = 1000, off screen. The bound of 11 must cover
-		// every MenuIDs value that has a case in CloseMenu.
-		for(iCount = 0; iCount < 11; iCount ++)
+		// Every panel is hidden by moving it to y = 1000, off screen. The loop runs over every
+		// MenuIDs value before Null, so each one with a case in CloseMenu is closed.
+		for(iCount = 0; iCount < (int)MenuIDs.Null; iCount ++)
 			CloseMenu(iCount);
 		
 		// Only the chosen panel returns to y = 0. X and Z are kept so panels can sit side by side
