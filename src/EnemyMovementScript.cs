@@ -7,7 +7,7 @@ public class EnemyMovementScript : MonoBehaviour
 	public float m_MovePower;
 	public float MaxDistance;
 
-	private float PlayerRadius;
+	private float RayDistance;
 	
 	public LayerMask GroundLayer;
 
@@ -26,7 +26,7 @@ public class EnemyMovementScript : MonoBehaviour
 		hGameManager = GameObject.Find("GameManager").GetComponent(typeof(GameManager)) as GameManager;
 
 		move = m_MovePower;
-		PlayerRadius = 1.2f;
+		RayDistance = 1.2f;
 		
 		m_Rigidbody = GetComponent("Rigidbody2D") as Rigidbody2D;
 	}
@@ -39,15 +39,15 @@ public class EnemyMovementScript : MonoBehaviour
 	
 	public void MoveEnemy()
 	{
-		// Each ray reaches PlayerRadius (1.2) units into GroundLayer; the DrawRay calls only show
+		// Each ray reaches RayDistance (1.2) units into GroundLayer; the DrawRay calls only show
 		// unit-length rays in the editor.
-		bool leftbool = Physics2D.Raycast(transform.position, -Vector2.right, PlayerRadius, GroundLayer);
+		bool leftbool = Physics2D.Raycast(transform.position, -Vector2.right, RayDistance, GroundLayer);
 		Debug.DrawRay(transform.position, -Vector2.right,Color.red);
-		bool rightbool= Physics2D.Raycast(transform.position, Vector2.right, PlayerRadius, GroundLayer);
+		bool rightbool= Physics2D.Raycast(transform.position, Vector2.right, RayDistance, GroundLayer);
 		Debug.DrawRay(transform.position, Vector2.right,Color.red);
-		bool downbool = Physics2D.Raycast(transform.position, -Vector2.up, PlayerRadius, GroundLayer);
+		bool downbool = Physics2D.Raycast(transform.position, -Vector2.up, RayDistance, GroundLayer);
 		Debug.DrawRay(transform.position, -Vector2.up,Color.red);
-		bool upbool = Physics2D.Raycast(transform.position, Vector2.up, PlayerRadius, GroundLayer);
+		bool upbool = Physics2D.Raycast(transform.position, Vector2.up, RayDistance, GroundLayer);
 		Debug.DrawRay(transform.position, Vector2.up,Color.red);
 	
 		// Ground on both sides, or above and below, means the enemy is squeezed, so it stops and
@@ -101,9 +101,9 @@ public class EnemyMovementScript : MonoBehaviour
 	{			
 		GameObject EnemyParent = transform.parent.gameObject;
 
-		Rigidbody2D enediRigidbody = EnemyParent.GetComponent(typeof(Rigidbody2D)) as Rigidbody2D;
+		Rigidbody2D enemyRigidbody = EnemyParent.GetComponent(typeof(Rigidbody2D)) as Rigidbody2D;
 
-		enediRigidbody.isKinematic = true;
+		enemyRigidbody.isKinematic = true;
 
 		GameObject _clone = Instantiate (EnemyKillEffect, transform.position, Quaternion.identity);
 

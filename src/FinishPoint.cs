@@ -41,15 +41,15 @@ public class FinishPoint : MonoBehaviour {
 	{
 		if(other.gameObject.tag == "Player")
 		{
-			Vector3 tempTransformRespwan = transform.parent.transform.position;
+			Vector3 respawnPosition = transform.parent.position;
 
 			// The same position is written under two key pairs.
-			PlayerPrefs.SetFloat("RespwanPositionX", tempTransformRespwan.x);
-			PlayerPrefs.SetFloat("RespwanPositionY", tempTransformRespwan.y);
-			PlayerPrefs.SetFloat("RespwanPositionX1", tempTransformRespwan.x);
-			PlayerPrefs.SetFloat("RespwanPositionY1", tempTransformRespwan.y);
+			PlayerPrefs.SetFloat("RespwanPositionX", respawnPosition.x);
+			PlayerPrefs.SetFloat("RespwanPositionY", respawnPosition.y);
+			PlayerPrefs.SetFloat("RespwanPositionX1", respawnPosition.x);
+			PlayerPrefs.SetFloat("RespwanPositionY1", respawnPosition.y);
 
-			hGameManager.UpdateRespwanPosition(tempTransformRespwan);
+			hGameManager.UpdateRespwanPosition(respawnPosition);
 			hGameManager.UpdateNewMarkName(transform.parent.name);
 			
 			hGameManager.UnlockLevel(colliderIndex);

@@ -85,8 +85,8 @@ private float wantedHeight;
 	/// <summary>
 	/// Sets the left limit 10.5 units right of the given value, e.g. 4 becomes 14.5.
 	/// </summary>
-	public void UpdateCameraX_axisThresold(float thrld)
+	public void UpdateCameraX_axisThresold(float threshold)
 	{
-		CameraX_axisThresold = thrld+10.5f;	
+		CameraX_axisThresold = threshold+10.5f;	
 	}
 }

@@ -455,13 +455,13 @@ public partial class GameManager : MonoBehaviour {
 		// sprite then scales to 2.8125 by 2.5.
 		var cameraWidth = cameraHeight / Screen.height * Screen.width;
 		var m_newScaleX = (cameraWidth / m_Width);
-		var v = refTransform.localScale;
-		v.x = m_newScaleX;
-		refTransform.localScale = v;
+		var scale = refTransform.localScale;
+		scale.x = m_newScaleX;
+		refTransform.localScale = scale;
 		var m_newScaleY = (cameraHeight / m_Height);
-		var v1 = refTransform.localScale;
-		v1.y = m_newScaleY;
-		refTransform.localScale = v1;
+		scale = refTransform.localScale;
+		scale.y = m_newScaleY;
+		refTransform.localScale = scale;
 	}
 	private IEnumerator ShowLocalMenu(int index)
 	{
@@ -576,7 +576,7 @@ public partial class GameManager : MonoBehaviour {
 	}
 	public virtual bool bIsKillPlayerSet() => killPlayer;
 	public virtual void SetKillPlayerFlag() => killPlayer = true;
-	public virtual void UpdateNewMarkName(string srTemp) => sNewMarkName = srTemp;
+	public virtual void UpdateNewMarkName(string markName) => sNewMarkName = markName;
 	public virtual void ReSetPlayerPosition()
 	{
 		jsBallControl.ResetPauseStats();
@@ -600,26 +600,26 @@ public partial class GameManager : MonoBehaviour {
 	//-----------------------------------------------------------------
 	public virtual void InstantiateEnemyPrefabs()
 	{
-		Transform templateTF = null;
+		Transform tEnemy = null;
 		var idLowerEnemy = -1;
 		// Destroy is deferred to the end of the frame, so old instances still exist briefly beside
 		// the new ones. It also means removing children inside the foreach is allowed.
 		DestroyEnemyInstances();
-		var enemyTemplates = GameObject.Find("EnemyPlacementPoints").transform;
-		var tPositions = new Vector3[enemyTemplates.childCount];
+		var placementPoints = GameObject.Find("EnemyPlacementPoints").transform;
+		var tPositions = new Vector3[placementPoints.childCount];
 		var iCount = 0;
-		foreach (Transform child in enemyTemplates) {
+		foreach (Transform child in placementPoints) {
 			// The child named Fixed_Enemy gets a weaker, shorter movement. If several share that
 			// name the last one wins, and if none does the index stays -1 and no enemy is changed.
 			if (child.name == "Fixed_Enemy")
 				idLowerEnemy = iCount;
 			tPositions[iCount++] = child.position;
 		}
-		for (var i = 0; i < enemyTemplates.childCount; i++) {
-			templateTF = Instantiate(gPrefabs[0], tPositions[i], new Quaternion()).transform;
-			templateTF.parent = tPrefabHandlesEnemyParent;
+		for (var i = 0; i < placementPoints.childCount; i++) {
+			tEnemy = Instantiate(gPrefabs[0], tPositions[i], new Quaternion()).transform;
+			tEnemy.parent = tPrefabHandlesEnemyParent;
 			if (i == idLowerEnemy) {
-				var script = templateTF.GetComponentInChildren(typeof(EnemyMovementScript)) as EnemyMovementScript;
+				var script = tEnemy.GetComponentInChildren(typeof(EnemyMovementScript)) as EnemyMovementScript;
 				script.SetMovePower(0.25f);
 				script.SetMaxDistance(0.5f);
 			}
@@ -656,7 +656,7 @@ public partial class GameManager : MonoBehaviour {
 	//-----------------------------------------------------------------
 	public virtual void GenerateTNT_Items()
 	{
-		Transform templateTF = null;
+		Transform tTNT = null;
 		DestroyTNT_Instances();
 		var placementPoints = GameObject.Find("TNT_BoxPlacementPoints").transform;
 		var tPositions = new Vector3[placementPoints.childCount];
@@ -664,8 +664,8 @@ public partial class GameManager : MonoBehaviour {
 		foreach (Transform child in placementPoints)
 			tPositions[iCount++] = child.position;
 		for (var i = 0; i < placementPoints.childCount; i++) {
-			templateTF = Instantiate(gPrefabs[2], tPositions[i], new Quaternion()).transform;
-			templateTF.parent = tPrefabHandlesParentTNT;
+			tTNT = Instantiate(gPrefabs[2], tPositions[i], new Quaternion()).transform;
+			tTNT.parent = tPrefabHandlesParentTNT;
 		}
 	}
 	public virtual void DestroyTNT_Instances()

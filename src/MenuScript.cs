@@ -768,10 +768,10 @@ public class MenuScript : MonoBehaviour {
 		// The object must have a SpriteRenderer with a sprite, or the bounds read below throws.
 		SpriteRenderer sr = ScreenObject.GetComponent<SpriteRenderer>();
 		
-		Transform transform = ScreenObject.GetComponent<Transform>();
+		Transform refTransform = ScreenObject.GetComponent<Transform>();
 		// Scale is reset to 1 first so the new scale is an absolute value, not compounded onto an
 		// earlier resize.
-		transform.localScale = new Vector3(1,1,1);
+		refTransform.localScale = new Vector3(1,1,1);
 		
 		float width = sr.sprite.bounds.size.x;
 		float height = sr.sprite.bounds.size.y;
@@ -780,13 +780,13 @@ public class MenuScript : MonoBehaviour {
 		float worldScreenheight = CameraObject.orthographicSize * 2f;
 		float worldScreenWidth = worldScreenheight / Screen.height * Screen.width;
 
-		Vector3 scale = transform.localScale;
+		Vector3 scale = refTransform.localScale;
 		scale.x = worldScreenWidth/width;
-		transform.localScale = scale;
+		refTransform.localScale = scale;
 		
-		scale = transform.localScale;
+		scale = refTransform.localScale;
 		scale.y = worldScreenheight/height;
-		transform.localScale = scale;
+		refTransform.localScale = scale;
 	}
 
 
